@@ -1,0 +1,7 @@
+namespace EvnoTra
+{
+    public enum PanelType
+    {
+        Works
+    }
+}

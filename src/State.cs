@@ -1,0 +1,8 @@
+namespace EvnoTra
+{
+    public enum State
+    {
+        Loading,
+        Running
+    }
+}

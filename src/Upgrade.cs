@@ -1,0 +1,8 @@
+namespace EvnoTra
+{
+    public enum Upgrade
+    {
+        WorkEnergyDrain,
+        ResourceBGain
+    }
+}
