@@ -77,7 +77,7 @@ namespace EvnoTra
             // silently stops.
             while (spawns < amount && index < iconsList.Count)
             {
-                if(iconsList[index].isActiveAndEnabled)
+                if(iconsList[index].gameObject.activeSelf)
                 {
                     index++;
                 }

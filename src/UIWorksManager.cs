@@ -138,11 +138,11 @@ namespace EvnoTra
         private void SetWork(int workIndex)
         {
 
-            // Opens the new page before closing the one at the old index, which is still stored in
-            // CurrentlyChosenWork at this point.
-            WorksUIs[workIndex].OpenWork();
-
+            // Closes the page at the old index, which is still stored in CurrentlyChosenWork at this
+            // point, before opening the new one.
             WorksUIs[GameManager.CurrentlyChosenWork].CloseWork();
+
+            WorksUIs[workIndex].OpenWork();
 
             GameManager.CurrentlyChosenWork = workIndex;
         }

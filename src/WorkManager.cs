@@ -46,7 +46,8 @@ namespace EvnoTra
         public void StopJob(FactoryData jobData)
         {
             jobData.Running = false;
-            CurrentWork = null;
+            if (CurrentWork == jobData)
+                CurrentWork = null;
         }
 
         public void StopJobs()
