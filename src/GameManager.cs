@@ -1,12 +1,12 @@
 namespace EvnoTra
 {
-    // Game-wide state; ResourceB is the player's energy, which starts full.
+    // Game-wide state; the player's energy starts full.
     public static class GameManager
     {
         public static State CurrentState;
-        public static double MaxResourceB = 100;
-        public static double CurrentResourceB = 100;
-        public static double ResourceBRefreshRate = 1;
+        public static double MaxEnergy = 100;
+        public static double CurrentEnergy = 100;
+        public static double EnergyRefreshRate = 1;
         public static int CurrentlyChosenWork;
         public static double EPS;
 
@@ -15,8 +15,8 @@ namespace EvnoTra
         public static void CalculateEPS()
         {
             EPS = WorkManager.Instance.IsWorking()
-                ? -UpgradesManager.Instance.ApplyUpgrade((WorkManager.Instance.CurrentWork.ID + 1) * ResourceBRefreshRate * 10, Upgrade.WorkEnergyDrain)
-                : CurrentResourceB < MaxResourceB ? UpgradesManager.Instance.ApplyUpgrade(ResourceBRefreshRate, Upgrade.ResourceBGain) : 0;
+                ? -UpgradesManager.Instance.ApplyUpgrade((WorkManager.Instance.CurrentWork.ID + 1) * EnergyRefreshRate * 10, Upgrade.WorkEnergyDrain)
+                : CurrentEnergy < MaxEnergy ? UpgradesManager.Instance.ApplyUpgrade(EnergyRefreshRate, Upgrade.ResourceBGain) : 0;
         }
     }
 }

@@ -28,21 +28,21 @@ namespace EvnoTra
             {
                 // Drain grows with workplace ID; ID 0 drains 10 times the refresh rate per second,
                 // ID 2 drains 30 times, before upgrades.
-                GameManager.CurrentResourceB -= UpgradesManager.Instance.ApplyUpgrade(((WorkManager.Instance.CurrentWork.ID + 1) * GameManager.ResourceBRefreshRate) * Time.deltaTime * 10, Upgrade.WorkEnergyDrain);
-                if (GameManager.CurrentResourceB < 0)
-                    GameManager.CurrentResourceB = 0;
+                GameManager.CurrentEnergy -= UpgradesManager.Instance.ApplyUpgrade(((WorkManager.Instance.CurrentWork.ID + 1) * GameManager.EnergyRefreshRate) * Time.deltaTime * 10, Upgrade.WorkEnergyDrain);
+                if (GameManager.CurrentEnergy < 0)
+                    GameManager.CurrentEnergy = 0;
             }
             else
             {
                 {
                     // Refill runs only below the cap and is clamped back to it, so a large frame
                     // delta cannot overshoot.
-                    if (GameManager.CurrentResourceB < GameManager.MaxResourceB)
+                    if (GameManager.CurrentEnergy < GameManager.MaxEnergy)
                     {
-                        GameManager.CurrentResourceB += UpgradesManager.Instance.ApplyUpgrade(GameManager.ResourceBRefreshRate * Time.deltaTime, Upgrade.ResourceBGain);
+                        GameManager.CurrentEnergy += UpgradesManager.Instance.ApplyUpgrade(GameManager.EnergyRefreshRate * Time.deltaTime, Upgrade.ResourceBGain);
 
-                        if (GameManager.CurrentResourceB > GameManager.MaxResourceB)
-                            GameManager.CurrentResourceB = GameManager.MaxResourceB;
+                        if (GameManager.CurrentEnergy > GameManager.MaxEnergy)
+                            GameManager.CurrentEnergy = GameManager.MaxEnergy;
                     }
                 }
             }

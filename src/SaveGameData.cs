@@ -18,7 +18,7 @@ namespace EvnoTra
             FactoryData[] works = WorkManager.Instance.WorkplacesData;
             SaveGameData data = new SaveGameData
             {
-                CurrentResourceB = GameManager.CurrentResourceB,
+                CurrentResourceB = GameManager.CurrentEnergy,
                 CurrentlyChosenWork = GameManager.CurrentlyChosenWork,
                 PlayedTime = QuestDataManager.Instance.PlayedTime,
                 Unlocked = works.Select(work => work.Unlocked).ToArray(),

@@ -21,7 +21,7 @@ namespace EvnoTra
 
         public void UpdateUI()
         {
-            EnergyText.text = GameManager.CurrentResourceB.ToString("0") + " / " + GameManager.MaxResourceB.ToString("0");
+            EnergyText.text = GameManager.CurrentEnergy.ToString("0") + " / " + GameManager.MaxEnergy.ToString("0");
             EPSText.text = GameManager.EPS.ToString("0.0") + " /s";
             foreach (IUIPanel panel in panels)
             {

@@ -16,7 +16,7 @@ namespace EvnoTra
         public GameTests()
         {
             GameManager.CurrentState = State.Loading;
-            GameManager.CurrentResourceB = GameManager.MaxResourceB = 100;
+            GameManager.CurrentEnergy = GameManager.MaxEnergy = 100;
             GameManager.CurrentlyChosenWork = 0;
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Program.Boot();
@@ -66,15 +66,15 @@ namespace EvnoTra
             UpgradesManager.Instance.WorkEnergyDrainMultiplier = 0.5;
             UpgradesManager.Instance.ResourceBGainMultiplier = 50;
             Run("open", "wait 1");
-            Assert.Equal(95, GameManager.CurrentResourceB);
+            Assert.Equal(95, GameManager.CurrentEnergy);
             Run("right", "wait 1");
-            Assert.Equal(85, GameManager.CurrentResourceB);
+            Assert.Equal(85, GameManager.CurrentEnergy);
             Run("wait 10");
-            Assert.Equal(0, GameManager.CurrentResourceB);
+            Assert.Equal(0, GameManager.CurrentEnergy);
             Run("close", "wait 1");
-            Assert.Equal(50, GameManager.CurrentResourceB);
+            Assert.Equal(50, GameManager.CurrentEnergy);
             Run("wait 2");
-            Assert.Equal(100, GameManager.CurrentResourceB);
+            Assert.Equal(100, GameManager.CurrentEnergy);
         }
 
         [Fact]
