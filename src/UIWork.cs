@@ -55,7 +55,7 @@ namespace EvnoTra
         //start working button
         public void StartWorking()
         {
-            WorkManager.Instance.StarNewJob(JobData);
+            WorkManager.Instance.StartNewJob(JobData);
             UIWorksManager.Instance.SetStopWorkButton(this);
         }
 

@@ -26,10 +26,10 @@ namespace EvnoTra
 
         public void StartJobByIndex(int index)
         {
-            StarNewJob(WorkplacesData[index]);
+            StartNewJob(WorkplacesData[index]);
         }
 
-        public void StarNewJob(FactoryData newJobData)
+        public void StartNewJob(FactoryData newJobData)
         {         
             // Everything stops even when the new job is locked, so a locked target leaves no job
             // running.
