@@ -96,7 +96,7 @@ namespace EvnoTra
 
                     iconsList[index].SetAnimation();
 
-                    iconsList[index].transform .position = SpawnPostion();
+                    iconsList[index].transform .position = SpawnPosition();
                     iconsList[index].gameObject.SetActive(true);
 
                     //using random in both dirctions
@@ -112,14 +112,13 @@ namespace EvnoTra
         }
 
         //where icon will spawn
-        private Vector3 SpawnPostion()
+        private Vector3 SpawnPosition()
         {
-            Vector3 molPos = new Vector3();
-            molPos = transform.position;
+            Vector3 position = transform.position;
             //using random in both dirctions
-            molPos.x += Random.Range(-XMinusSpawn, XSpawn);
-            molPos.y += Random.Range(-YMinusSpawn, YSpawn);
-            return molPos;
+            position.x += Random.Range(-XMinusSpawn, XSpawn);
+            position.y += Random.Range(-YMinusSpawn, YSpawn);
+            return position;
         }
     }
 
