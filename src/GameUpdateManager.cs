@@ -34,16 +34,14 @@ namespace EvnoTra
             }
             else
             {
+                // Refill runs only below the cap and is clamped back to it, so a large frame
+                // delta cannot overshoot.
+                if (GameManager.CurrentEnergy < GameManager.MaxEnergy)
                 {
-                    // Refill runs only below the cap and is clamped back to it, so a large frame
-                    // delta cannot overshoot.
-                    if (GameManager.CurrentEnergy < GameManager.MaxEnergy)
-                    {
-                        GameManager.CurrentEnergy += UpgradesManager.Instance.ApplyUpgrade(GameManager.EnergyRefreshRate * Time.deltaTime, Upgrade.ResourceBGain);
+                    GameManager.CurrentEnergy += UpgradesManager.Instance.ApplyUpgrade(GameManager.EnergyRefreshRate * Time.deltaTime, Upgrade.ResourceBGain);
 
-                        if (GameManager.CurrentEnergy > GameManager.MaxEnergy)
-                            GameManager.CurrentEnergy = GameManager.MaxEnergy;
-                    }
+                    if (GameManager.CurrentEnergy > GameManager.MaxEnergy)
+                        GameManager.CurrentEnergy = GameManager.MaxEnergy;
                 }
             }
         }
