@@ -159,7 +159,7 @@ namespace EvnoTra
 
                 // TargetPosition accumulates relative moves, so it stays valid only while every
                 // strip move goes through these methods.
-                TargetPosition += -678;
+                TargetPosition -= 678;
                 WorksPanel.GetComponent<RectTransform>().DOLocalMoveX(TargetPosition, 0.5f, false);
                 ClothesPanel.GetComponent<RectTransform>().DOLocalMoveX(TargetPosition, 0.5f, false);
                 LockedsPanel.GetComponent<RectTransform>().DOLocalMoveX(TargetPosition, 0.5f, false);
@@ -175,7 +175,7 @@ namespace EvnoTra
             if (newWorkIndex - 1 >= 0)
             {
 
-                TargetPosition -= -678;
+                TargetPosition += 678;
                 WorksPanel.GetComponent<RectTransform>().DOLocalMoveX(TargetPosition, 0.5f, false);
                 ClothesPanel.GetComponent<RectTransform>().DOLocalMoveX(TargetPosition, 0.5f, false);
                 LockedsPanel.GetComponent<RectTransform>().DOLocalMoveX(TargetPosition, 0.5f, false);
